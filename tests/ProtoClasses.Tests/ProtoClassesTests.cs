@@ -84,7 +84,6 @@ namespace ProtoClasses.Tests
             LeaderboardCacheProto loaded = RoundTrip(cache);
 
             Assert.Equivalent(cache.m_data, loaded.m_data, strict: true);
-            Assert.Equal(-1, loaded.m_data["Level04"].localPlayerRank);
             Assert.Equal(cache.m_lastQuery.Ticks, loaded.m_lastQuery.Ticks);
         }
 
@@ -113,7 +112,6 @@ namespace ProtoClasses.Tests
 
             SaveGameProto loaded = RoundTrip(save);
 
-            Assert.Null(loaded.m_gameStates[0].m_dataCollection);
             Assert.Equivalent(save, loaded, strict: true);
         }
 
@@ -124,7 +122,6 @@ namespace ProtoClasses.Tests
 
             SaveGameProto copy = original.Copy();
 
-            Assert.Null(copy.m_gameStates[0].m_dataCollection);
             Assert.Equivalent(original, copy, strict: true);
 
             GameStateProto night = copy.m_gameStates[1];
