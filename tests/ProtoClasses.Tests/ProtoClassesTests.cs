@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using ProtoBuf;
-using ProtoClasses;
 using Xunit;
 
 namespace ProtoClasses.Tests
